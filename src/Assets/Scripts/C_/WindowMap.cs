@@ -1,0 +1,272 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class WindowMap : MonoBehaviour
+{
+    public int ID = 0;
+    public int left = 10;
+    public int top = 10;
+    public int width;
+    public int height;
+    public HorzAlign horzAlign = HorzAlign.Left;
+    public VertAlign vertAlign = VertAlign.Top;
+    public int horzOffset = 10;
+    public int vertOffset = 10;
+    public bool closeButtonVisible = true;
+    public Texture2D closeButtonTexture;
+    public bool draggable = true;
+    public GUISkin skin;
+    public string title = "Térkép";
+    public bool visible = true;
+
+    public Texture blipChasingPlayer;
+    public Texture blipChasingEnemy;
+    public Texture radarBackground;
+    public GameObject player;
+    public GameObject[] enemies;
+    public Transform centerObject;
+
+    public float mapScale = 0.3f;
+    public int mapSizePercent = 15;
+    public float mapOpacity = 1f;
+
+    private float mapWidth;
+    private float mapHeight;
+    private Vector2 mapCenter;
+    private Cameras cameras;
+    private Dispatcher dispatcher;
+    private Rect currentRect;
+    private int horzStick = 0;
+    private int vertStick = 0;
+
+    public void Awake()
+    {
+        cameras = (Cameras)GameObject.Find("Main Control").GetComponent(typeof(Cameras));
+        dispatcher = (Dispatcher)GameObject.Find("Main Control").GetComponent(typeof(Dispatcher));
+
+        AlignWindow();
+    }
+
+    public void Start()
+    {
+        mapWidth = (Screen.width * mapSizePercent) / 100f;
+        mapHeight = mapWidth;
+        mapCenter = new Vector2(mapWidth / 2, mapHeight / 2);
+    }
+
+    private void AlignWindow()
+    {
+        if (horzAlign == HorzAlign.Left)
+            left = horzOffset;
+        else if (horzAlign == HorzAlign.Center)
+            left = (int)Mathf.Round(Screen.width / 2 - width / 2);
+        else if (horzAlign == HorzAlign.Right)
+            left = Screen.width - width - horzOffset;
+
+        if (vertAlign == VertAlign.Top)
+            top = vertOffset;
+        else if (vertAlign == VertAlign.Center)
+            top = (int)Mathf.Round(Screen.height / 2 - height / 2);
+        else if (vertAlign == VertAlign.Bottom)
+            top = Screen.height - height - vertOffset;
+
+        currentRect = new Rect(left, top, width, height);
+    }
+
+    public void SetWindowSize(int newWidth, int newHeight)
+    {
+        currentRect.width = newWidth;
+        currentRect.height = newHeight;
+    }
+
+    public void SetWindowVisible(bool windowVisible)
+    {
+        if (windowVisible)
+        {
+            visible = true;
+        }
+        else
+        {
+            visible = false;
+
+            var currentCam = cameras.GetActiveCameraControl();
+            currentCam.receiveMouseEvents = true;
+
+            CameraControl.lastWindowID = -99999;
+        }
+
+        dispatcher.DispatchWindowVisible(string.Empty + this, visible);
+    }
+
+    public bool IsMouseOnWindow()
+    {
+        return currentRect.Contains(Event.current.mousePosition);
+    }
+
+    public void OnGUI()
+    {
+        if (skin)
+            GUI.skin = skin;
+
+        if (visible)
+        {
+            var currentCam = cameras.GetActiveCameraControl();
+
+            if (horzStick == -1)
+                currentRect.x = 0;
+            else if (horzStick == 1)
+                currentRect.x = Screen.width - currentRect.width;
+
+            if (vertStick == -1)
+                currentRect.y = 0;
+            else if (vertStick == 1)
+                currentRect.y = Screen.height - currentRect.height;
+
+            currentRect = GUI.Window(ID, currentRect, WindowFunc, title);
+
+            var addLeft = horzOffset;
+            var addRight = vertOffset;
+
+            var activeRect =
+                new Rect(currentRect.x - addLeft, currentRect.y - addRight, currentRect.width + addLeft * 2,
+                    currentRect.height + addRight * 2);
+
+            var mousePos = Event.current.mousePosition;
+            var mousePosInWindow = !activeRect.Contains(mousePos);
+            if (!currentCam.receiveMouseEvents && CameraControl.lastWindowID != ID &&
+                CameraControl.lastWindowID != -99999)
+                mousePosInWindow = false;
+
+            currentCam.receiveMouseEvents = mousePosInWindow;
+
+            if (!mousePosInWindow)
+                CameraControl.lastWindowID = ID;
+        }
+    }
+
+    private void WindowFunc(int windowID)
+    {
+        if (closeButtonVisible)
+        {
+            if (closeButtonTexture)
+            {
+                var cb = new Rect(new Rect(width - 17, 6, closeButtonTexture.width, closeButtonTexture.height));
+                GUI.DrawTexture(cb, closeButtonTexture);
+                if (Event.current.type == EventType.MouseDown && cb.Contains(Event.current.mousePosition))
+                {
+                    SetWindowVisible(false);
+                    Event.current.Use();
+                }
+            }
+            else
+                closeButtonVisible = false;
+        }
+
+        var scrollWidth = (width - 6);
+        var scrollHeight = (height - 23);
+        GUI.BeginGroup(new Rect(3, 23, scrollWidth, scrollHeight));
+        var color = GUI.color;
+        color.a = mapOpacity;
+        GUI.color = color;
+        if (radarBackground)
+            GUI.DrawTexture(new Rect(0, 0, mapWidth, mapHeight), radarBackground);
+
+        if (player && blipChasingPlayer)
+            drawBlipPlayer(player, blipChasingPlayer);
+
+        if (enemies.Length > 0 && blipChasingEnemy)
+        {
+            for (int i = 0; i < enemies.Length; i++)
+                drawBlipEnemy(enemies[i], blipChasingEnemy);
+        }
+
+        GUI.EndGroup();
+
+        if (draggable)
+            GUI.DragWindow(new Rect(0, 0, width, 20));
+
+        if (currentRect.x < horzOffset)
+        {
+            currentRect.x = 0;
+            horzStick = -1;
+        }
+        else if (currentRect.x + currentRect.width > Screen.width - horzOffset)
+        {
+            currentRect.x = Screen.width - currentRect.width;
+            horzStick = 1;
+        }
+        else
+            horzStick = 0;
+
+        if (currentRect.y < vertOffset)
+        {
+            currentRect.y = 0;
+            vertStick = -1;
+        }
+        else if (currentRect.y + currentRect.height > Screen.height - vertOffset)
+        {
+            currentRect.y = Screen.height - currentRect.height;
+            vertStick = 1;
+        }
+        else
+            vertStick = 0;
+
+        if (Event.current.type != EventType.Layout && Event.current.type != EventType.Repaint)
+            Event.current.Use();
+    }
+
+    public void drawBlipPlayer(GameObject go, Texture aTexture)
+    {
+        Vector3 displayOrigin = centerObject.position;
+        Vector3 enemyPos = go.transform.position;
+
+        var distOrigin = Vector3.Distance(displayOrigin, enemyPos);
+
+        var tmpX = displayOrigin.x - enemyPos.x;
+        var tmpZ = displayOrigin.z - enemyPos.z;
+        var degs = Mathf.Atan2(tmpX, tmpZ) * 57.29578f - 270 - centerObject.eulerAngles.y;
+
+        var x = distOrigin * Mathf.Cos(degs * 0.017453292f);
+        var y = distOrigin * Mathf.Sin(degs * 0.017453292f);
+
+        x *= mapScale;
+        y *= mapScale;
+
+        if (distOrigin <= mapWidth * .5f / mapScale)
+        {
+            var matrixBackup = GUI.matrix;
+            var gameRotation = transform.rotation.eulerAngles.y;
+            var pivot = new Vector2(mapCenter.x + x, mapCenter.y + y);
+            GUIUtility.RotateAroundPivot(gameRotation, pivot);
+
+            GUI.DrawTexture(new Rect(mapCenter.x + x - 7.5f, mapCenter.y + y - 7.5f, 15, 15), aTexture);
+            GUI.matrix = matrixBackup;
+        }
+    }
+
+    public void drawBlipEnemy(GameObject go, Texture aTexture)
+    {
+        Vector3 displayOrigin = centerObject.position;
+        Vector3 enemyPos = go.transform.position;
+
+        var distOrigin = Vector3.Distance(displayOrigin, enemyPos);
+
+        var tmpX = displayOrigin.x - enemyPos.x;
+        var tmpZ = displayOrigin.z - enemyPos.z;
+        var degs = Mathf.Atan2(tmpX, tmpZ) * 57.29578f - 270 - centerObject.eulerAngles.y;
+
+        var x = distOrigin * Mathf.Cos(degs * 0.017453292f);
+        var y = distOrigin * Mathf.Sin(degs * 0.017453292f);
+
+        x *= mapScale;
+        y *= mapScale;
+
+        if (distOrigin <= mapWidth * .5f / mapScale)
+            GUI.DrawTexture(new Rect(mapCenter.x + x - 7.5f, mapCenter.y + y - 7.5f, 15, 15), aTexture);
+    }
+
+    public void Main()
+    {
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Cursors : MonoBehaviour
+{
+	public Texture2D cursorArrow;
+
+	public Texture2D cursorHandpoint;
+
+	public Texture2D cursorPan;
+
+	public CursorType type;
+
+	public bool panModeActive;
+
+	private Texture2D currentCursor;
+
+	public Cursors()
+	{
+		type = CursorType.Default;
+		panModeActive = false;
+	}
+
+	public void Start()
+	{
+		Cursors cursors;
+		cursors = this;
+		cursors.SetCursorType(type);
+	}
+
+	public void SetCursorType(CursorType newType)
+	{
+		if (newType == CursorType.Handpoint && (bool) cursorHandpoint)
+		{
+			currentCursor = cursorHandpoint;
+			type = CursorType.Handpoint;
+			Screen.showCursor = false;
+		}
+		else if (newType == CursorType.Default && (bool) cursorPan && (bool) cursorArrow)
+		{
+			if (panModeActive)
+			{
+				currentCursor = cursorPan;
+			}
+			else
+			{
+				currentCursor = cursorArrow;
+			}
+			type = CursorType.Default;
+			Screen.showCursor = false;
+		}
+		else
+		{
+			Screen.showCursor = true;
+		}
+	}
+
+	public void OnGUI()
+	{
+		if (!currentCursor)
+		{
+			return;
+		}
+		GUI.depth = -1000;
+		Vector3 mousePosition;
+		Rect rect;
+		mousePosition = Input.mousePosition;
+		rect = new Rect(mousePosition.x, (float) Screen.height - mousePosition.y, (float) checked(currentCursor.width * 4), (float) checked(currentCursor.height * 4));
+		if (!(mousePosition.x < 0) && !(mousePosition.y > Screen.height))
+		{
+			GUI.Label(rect, currentCursor);
+		}
+	}
+
+	public void Main()
+	{
+	}
+}
