@@ -20,7 +20,7 @@ public enum VertAlign
 }
 
 [Serializable]
-public class Window : MonoBehaviour
+public class Windows : MonoBehaviour
 {
     public int ID = 0;
     public int left = 10;

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class XML : MonoBehaviour
+{
+	public void Main()
+	{
+	}
+}
