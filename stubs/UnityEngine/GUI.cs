@@ -85,6 +85,7 @@ namespace UnityEngine
 
 		private static int windowID;
 
+		// GUI state is a script's own in each OnGUI call.
 		internal static void BeginPass()
 		{
 			groups.Clear();
@@ -224,7 +225,7 @@ namespace UnityEngine
 				}
 				catch (Exception e)
 				{
-					Debug.LogError(e.GetType().Name + ": " + e.Message);
+					Debug.LogException(e);
 				}
 			}
 			windows.Clear();

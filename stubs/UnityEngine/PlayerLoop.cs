@@ -112,15 +112,7 @@ namespace UnityEngine
 			foreach (Event e in Input.events.ToArray())
 			{
 				Event.current = e;
-				foreach (MonoBehaviour mb in behaviours.ToArray())
-				{
-					if (mb && mb.enabled && mb.started)
-					{
-						GUI.BeginPass();
-						Run(mb, "OnGUI");
-						GUI.EndOnGUI();
-					}
-				}
+				Each("OnGUI");
 			}
 			Input.events.Clear();
 			Input.keysDown.Clear();
@@ -132,6 +124,13 @@ namespace UnityEngine
 
 		private static void LoadLevel(int index)
 		{
+			ClearScene();
+			Application.loadedLevel = index;
+			Build(levels[index].Value);
+		}
+
+		private static void ClearScene()
+		{
 			levelToLoad = -1;
 			foreach (GameObject go in GameObject.all.ToArray())
 			{
@@ -139,8 +138,6 @@ namespace UnityEngine
 			}
 			behaviours.Clear();
 			coroutines.Clear();
-			Application.loadedLevel = index;
-			Build(levels[index].Value);
 		}
 
 		private static void Each(string message)
@@ -149,7 +146,9 @@ namespace UnityEngine
 			{
 				if (mb && mb.enabled && mb.started)
 				{
+					GUI.BeginPass();
 					Run(mb, message);
+					GUI.EndOnGUI();
 				}
 			}
 		}
@@ -202,7 +201,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+				Debug.LogException(e.InnerException);
 				return null;
 			}
 		}
@@ -234,7 +233,7 @@ namespace UnityEngine
 				}
 				catch (Exception e)
 				{
-					Debug.LogError(e);
+					Debug.LogException(e);
 				}
 				coroutines.Remove(this);
 			}
@@ -243,14 +242,8 @@ namespace UnityEngine
 		// Clears the scene, the levels and the engine's state, for a new start.
 		public static void Reset()
 		{
-			foreach (GameObject go in GameObject.all.ToArray())
-			{
-				Object.Destroy(go);
-			}
-			behaviours.Clear();
-			coroutines.Clear();
+			ClearScene();
 			levels.Clear();
-			levelToLoad = -1;
 			Application.loadedLevel = 0;
 			mouseOver = _mouseOver = _mouseDownOn = null;
 			_mouseDown = false;
@@ -313,6 +306,11 @@ namespace UnityEngine
 		public static void LogError(object message)
 		{
 			Console.WriteLine("Error: " + message);
+		}
+
+		public static void LogException(Exception exception)
+		{
+			LogError(exception.GetType().Name + ": " + exception.Message);
 		}
 	}
 
