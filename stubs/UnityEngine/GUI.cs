@@ -25,8 +25,6 @@ namespace UnityEngine
 
 		public Vector2 mousePosition;
 
-		public KeyCode keyCode;
-
 		public char character;
 
 		public void Use()

@@ -66,7 +66,7 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key)
 		{
 			keysDown.Add(key);
-			events.Add(new Event { type = EventType.KeyDown, keyCode = key, mousePosition = guiMousePosition });
+			events.Add(new Event { type = EventType.KeyDown, mousePosition = guiMousePosition });
 		}
 
 		public static void TypeText(string text)

@@ -35,7 +35,7 @@ namespace UnityEngine
 		}
 
 		// Builds a scene: what it adds wakes when the build ends.
-		public static void Build(Action build)
+		private static void Build(Action build)
 		{
 			sleeping = new List<MonoBehaviour>();
 			try

@@ -68,11 +68,6 @@ namespace UnityEngine
 			get { return rotation * Vector3.up; }
 		}
 
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
 		public void LookAt(Vector3 worldPosition)
 		{
 			if (worldPosition != position)
