@@ -31,8 +31,10 @@ namespace UnityScript.Scripting
 
 	public static class Evaluator
 	{
+		// The whole line is parsed first, without running it, so a line that doesn't parse runs nothing.
 		public static object Eval(EvaluationContext context, string code)
 		{
+			new Parser { context = context, code = code ?? "", checking = true }.Run();
 			return new Parser { context = context, code = code ?? "" }.Run();
 		}
 	}
@@ -54,6 +56,9 @@ namespace UnityScript.Scripting
 		public EvaluationContext context;
 
 		public string code;
+
+		// Parse only: no member is read, set or called.
+		public bool checking;
 
 		private int position;
 
@@ -140,6 +145,8 @@ namespace UnityScript.Scripting
 			object operand = Expression(false);
 			switch (operand)
 			{
+				case null when checking:
+					return null;
 				case int integer:
 					return -integer;
 				case float single:
@@ -311,6 +318,10 @@ namespace UnityScript.Scripting
 
 		private object Get(object holder, string memberName)
 		{
+			if (checking)
+			{
+				return null;
+			}
 			MemberInfo member = Find(holder, memberName, out object target);
 			if (member is FieldInfo field)
 			{
@@ -330,6 +341,10 @@ namespace UnityScript.Scripting
 
 		private object Set(object holder, string memberName, object value)
 		{
+			if (checking)
+			{
+				return value;
+			}
 			MemberInfo member = Find(holder, memberName, out object target);
 			if (member == null)
 			{
@@ -418,6 +433,10 @@ namespace UnityScript.Scripting
 		private object Call(object target, string methodName)
 		{
 			object[] arguments = Arguments();
+			if (checking)
+			{
+				return null;
+			}
 			if (target == null)
 			{
 				throw Error("Cannot call '" + methodName + "' on null");

@@ -31,6 +31,9 @@ public class DispatcherTests : PlayerTest
 		Assert.Equal("'it\\'s a \\\\ \\n'", Eval("'it\\'s a \\\\ \\n'"));
 		Assert.Empty(Dispatch("cameras.SetFOV(0, 30)"));
 		Assert.Equal(30f, Get<Camera>("Camera 1").fieldOfView);
+		Assert.Empty(Dispatch("cameras.SetFOV(0, 40); nonsense("));
+		Assert.Equal(30f, Get<Camera>("Camera 1").fieldOfView);
+		Assert.Contains("Syntax error", log.ToString());
 		Assert.Empty(Dispatch("cameras.Fly(0)"));
 		Assert.Contains("Fly", log.ToString());
 	}
