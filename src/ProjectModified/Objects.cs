@@ -74,7 +74,7 @@ public class Objects : MonoBehaviour
 					{
 						obj.clip.wrapMode = WrapMode.ClampForever;
 					}
-					obj.AddClip(obj.clip, obj.clip.name, startFrame, endFrame, false);
+					obj.AddClip(obj.clip, obj.clip.name, Mathf.Min(startFrame, endFrame), Mathf.Max(startFrame, endFrame), false);
 					if (frameRate != 0.0f)
 					{
 						obj[obj.clip.name].speed = ((1.0f / obj.clip.frameRate) * frameRate);
@@ -82,6 +82,7 @@ public class Objects : MonoBehaviour
 					if (startFrame > endFrame)
 					{
 						obj[obj.clip.name].speed = (obj[obj.clip.name].speed * -1);
+						obj[obj.clip.name].time = obj[obj.clip.name].length;
 					}
 					obj.Play(obj.clip.name);
 				}

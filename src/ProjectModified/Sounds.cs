@@ -91,7 +91,7 @@ public class Sounds : MonoBehaviour
 	{
 		AudioListener listener = (AudioListener)GameObject.Find("Main Audio Listener").GetComponent(typeof(AudioListener));
 		if (listener)
-			AudioListener.volume = 100;
+			AudioListener.volume = 1;
 	}
 
 	public void SetVolume(string objectName, float volume)

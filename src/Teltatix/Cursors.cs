@@ -52,6 +52,7 @@ public class Cursors : MonoBehaviour
 		}
 		else
 		{
+			currentCursor = null;
 			Screen.showCursor = true;
 		}
 	}

@@ -69,6 +69,14 @@ public class Events : MonoBehaviour
 		if (!IsOccluded())
 		{
 			dispatcher.DispatchMouseUp(name);
+		}
+	}
+
+	// Unity sends this only when the mouse is released over the object it was pressed on.
+	public void OnMouseUpAsButton()
+	{
+		if (!IsOccluded())
+		{
 			dispatcher.DispatchClick(name);
 		}
 	}

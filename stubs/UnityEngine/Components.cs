@@ -346,10 +346,6 @@ namespace UnityEngine
 				return false;
 			}
 			states.ForEach(s => s.enabled = s == state);
-			if (state.speed < 0f && state.time <= 0f)
-			{
-				state.time = state.length;
-			}
 			state.enabled = true;
 			return true;
 		}

@@ -16,6 +16,16 @@ namespace UnityEngine
 			return value < min ? min : value > max ? max : value;
 		}
 
+		public static int Min(int a, int b)
+		{
+			return Math.Min(a, b);
+		}
+
+		public static int Max(int a, int b)
+		{
+			return Math.Max(a, b);
+		}
+
 		public static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);

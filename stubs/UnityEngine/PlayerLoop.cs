@@ -174,6 +174,10 @@ namespace UnityEngine
 				else
 				{
 					Message(_mouseDownOn, "OnMouseUp");
+					if (_mouseDownOn == mouseOver)
+					{
+						Message(mouseOver, "OnMouseUpAsButton");
+					}
 				}
 			}
 		}

@@ -139,10 +139,16 @@ public class ObjectsTests : PlayerTest
 		Input.SetButton("Fire1", false);
 		Step();
 		Assert.True(Sent("OnMouseDown('Cube')") && Sent("OnMouseUp('Cube')") && Sent("OnClick('Cube')"));
+		Input.SetButton("Fire1", true);
+		Step();
 		PlayerLoop.mouseOver = null;
 		Step();
 		Assert.True(Sent("OnMouseExit('Cube')"));
 		Assert.True(Drawn("Arrow Cursor"));
+		Page.Clear();
+		Input.SetButton("Fire1", false);
+		Step();
+		Assert.True(Sent("OnMouseUp('Cube')") && !Sent("OnClick('Cube')"));
 	}
 
 	[Fact]

@@ -97,6 +97,6 @@ public class RenderScenesSoundsTests : PlayerTest
 		Dispatch("sounds.Mute()");
 		Assert.Equal(0f, AudioListener.volume);
 		Dispatch("sounds.Unmute()");
-		Assert.Equal(100f, AudioListener.volume);
+		Assert.Equal(1f, AudioListener.volume);
 	}
 }

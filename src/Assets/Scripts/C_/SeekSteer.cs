@@ -89,7 +89,7 @@ public class SeekSteer : MonoBehaviour
                     var angles = transform.localEulerAngles;
                     angles.x = 0;
                     transform.localEulerAngles = angles;
-                    if (Quaternion.Angle(transform.rotation, waypoints[currentWaypoint].rotation) > angleThreshold)
+                    if (Quaternion.Angle(transform.rotation, rot) > angleThreshold)
                         transform.rotation = Quaternion.Slerp(transform.rotation, rot,
                             Time.deltaTime * angleRotationSpeed * rotationSpeed);
                     else
@@ -115,7 +115,7 @@ public class SeekSteer : MonoBehaviour
                     dir = Vector3.zero;
             }
 
-            if (animationMove && !Equals(animation, animation[animationMove.name]))
+            if (animationMove && !animation.IsPlaying(animationMove.name))
                 animation.CrossFade(animationMove.name);
 
             transform.position += dir;
@@ -123,7 +123,7 @@ public class SeekSteer : MonoBehaviour
         else
         {
             nextMessageTime = 0;
-            if (animationStand && !Equals(animation, animation[animationStand.name]))
+            if (animationStand && !animation.IsPlaying(animationStand.name))
                 animation.CrossFade(animationStand.name);
         }
     }
