@@ -1,4 +1,4 @@
-// Stand-in for UnityScript's runtime: the growing Array and the array extensions.
+// Stand-in for UnityScript's runtime: the growing Array.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -33,14 +33,6 @@ namespace UnityScript.Lang
 				}
 				items[index] = value;
 			}
-		}
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array array)
-		{
-			return array.Length;
 		}
 	}
 }
