@@ -65,7 +65,7 @@ public class Dispatcher : MonoBehaviour, IEvaluationDomainProvider
 
 	public void Awake()
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Teltatix Assets verzió: ", version), "  ["), date), "]"));
+		Debug.Log("Teltatix Assets verzió: " + version + "  [" + date + "]");
 		cameras = (Cameras) gameObject.GetComponent(typeof(Cameras));
 		cursors = (Cursors) gameObject.GetComponent(typeof(Cursors));
 		fpstweak = (FPSTweak) gameObject.GetComponent(typeof(FPSTweak));
@@ -75,87 +75,64 @@ public class Dispatcher : MonoBehaviour, IEvaluationDomainProvider
 		sounds = (Sounds) gameObject.GetComponent(typeof(Sounds));
 		windows = (Windows) gameObject.GetComponent(typeof(Windows));
 		xml = (XML) gameObject.GetComponent(typeof(XML));
-		GameObject tempGameObject;
-		tempGameObject = new GameObject("Main Temporary");
+		new GameObject("Main Temporary");
 	}
 
 	public void Start()
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval("if (typeof OnReady == 'function') OnReady();");
+		DoExternalEval("if (typeof OnReady == 'function') OnReady();");
 	}
 
 	public void DispatchClick(string objectName)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnClick == 'function') OnClick('", EscapeJavaScript(objectName)), "');"));
+		DoExternalEval("if (typeof OnClick == 'function') OnClick('" + EscapeJavaScript(objectName) + "');");
 	}
 
 	public void DispatchMouseDown(string objectName)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnMouseDown == 'function') OnMouseDown('", EscapeJavaScript(objectName)), "');"));
+		DoExternalEval("if (typeof OnMouseDown == 'function') OnMouseDown('" + EscapeJavaScript(objectName) + "');");
 	}
 
 	public void DispatchMouseUp(string objectName)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnMouseUp == 'function') OnMouseUp('", EscapeJavaScript(objectName)), "');"));
+		DoExternalEval("if (typeof OnMouseUp == 'function') OnMouseUp('" + EscapeJavaScript(objectName) + "');");
 	}
 
 	public void DispatchMouseEnter(string objectName)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnMouseEnter == 'function') OnMouseEnter('", EscapeJavaScript(objectName)), "');"));
+		DoExternalEval("if (typeof OnMouseEnter == 'function') OnMouseEnter('" + EscapeJavaScript(objectName) + "');");
 	}
 
 	public void DispatchMouseOver(string objectName)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnMouseOver == 'function') OnMouseOver('", EscapeJavaScript(objectName)), "');"));
+		DoExternalEval("if (typeof OnMouseOver == 'function') OnMouseOver('" + EscapeJavaScript(objectName) + "');");
 	}
 
 	public void DispatchMouseExit(string objectName)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnMouseExit == 'function') OnMouseExit('", EscapeJavaScript(objectName)), "');"));
+		DoExternalEval("if (typeof OnMouseExit == 'function') OnMouseExit('" + EscapeJavaScript(objectName) + "');");
 	}
 
 	public void DispatchBeforeCameraChange(string oldCameraName, string newCameraName)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnBeforeCameraChange == 'function') OnBeforeCameraChange('", EscapeJavaScript(oldCameraName)), "', '"), EscapeJavaScript(newCameraName)), "')"));
+		DoExternalEval("if (typeof OnBeforeCameraChange == 'function') OnBeforeCameraChange('" + EscapeJavaScript(oldCameraName) + "', '" + EscapeJavaScript(newCameraName) + "')");
 	}
 
 	public void DispatchCameraChange(string oldCameraName, string newCameraName)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnCameraChange == 'function') OnCameraChange('", EscapeJavaScript(oldCameraName)), "', '"), EscapeJavaScript(newCameraName)), "')"));
+		DoExternalEval("if (typeof OnCameraChange == 'function') OnCameraChange('" + EscapeJavaScript(oldCameraName) + "', '" + EscapeJavaScript(newCameraName) + "')");
 	}
 
 	public void DispatchEvalResult(object result)
 	{
-		Dispatcher dispatcher;
-		dispatcher = this;
-		dispatcher.DoExternalEval((string) RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "if (typeof OnEvalResult == 'function') OnEvalResult(", result), ");"), typeof(string)));
+		DoExternalEval((string) RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "if (typeof OnEvalResult == 'function') OnEvalResult(", result), ");"), typeof(string)));
 	}
 
 	public void DispatchWindowVisible(string windowName, bool visible)
 	{
-		Dispatcher dispatcher;
 		string text;
-		dispatcher = this;
-		text = RuntimeServices.op_Addition(string.Empty, visible).ToLower();
-		dispatcher.DoExternalEval(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("if (typeof OnWindowVisible == 'function') OnWindowVisible('", EscapeJavaScript(windowName)), "', "), text), ");"));
+		text = visible.ToString().ToLower();
+		DoExternalEval("if (typeof OnWindowVisible == 'function') OnWindowVisible('" + EscapeJavaScript(windowName) + "', " + text + ");");
 	}
 
 	public void DoExternalEval(string param)
@@ -177,9 +154,7 @@ public class Dispatcher : MonoBehaviour, IEvaluationDomainProvider
 
 	public void Dispatch(string param)
 	{
-		Dispatcher dispatcher;
 		DispatchContext context;
-		dispatcher = this;
 		context = new DispatchContext(this);
 		context.param = param;
 		context.r = Evaluator.Eval(context, context.param);
@@ -203,9 +178,9 @@ public class Dispatcher : MonoBehaviour, IEvaluationDomainProvider
 			}
 			else
 			{
-				context.result = RuntimeServices.op_Addition(RuntimeServices.op_Addition("'", EscapeJavaScript(context.r.ToString())), "'");
+				context.result = "'" + EscapeJavaScript(context.r.ToString()) + "'";
 			}
-			dispatcher.DispatchEvalResult(context.result);
+			DispatchEvalResult(context.result);
 		}
 	}
 
@@ -215,21 +190,21 @@ public class Dispatcher : MonoBehaviour, IEvaluationDomainProvider
 		context = new OnGUIContext(this);
 		if (testMode && commandLineVisible)
 		{
-			GUI.Label(new Rect(7f, 3f, 300f, 20f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Teltatix Assets verzió: ", version), "  ["), date), "]"));
+			GUI.Label(new Rect(7f, 3f, 300f, 20f), "Teltatix Assets verzió: " + version + "  [" + date + "]");
 			if (fpstweak.HasFPS())
 			{
-				GUI.Label(new Rect(7f, 20f, 160f, 20f), RuntimeServices.op_Addition("Current fps: ", fpstweak.GetFPSText()));
-				GUI.Label(new Rect(7f, 37f, 160f, 20f), RuntimeServices.op_Addition("Average fps: ", fpstweak.GetAverageFPSText()));
+				GUI.Label(new Rect(7f, 20f, 160f, 20f), "Current fps: " + fpstweak.GetFPSText());
+				GUI.Label(new Rect(7f, 37f, 160f, 20f), "Average fps: " + fpstweak.GetAverageFPSText());
 			}
-			GUI.Label(new Rect(10f, (float) checked(Screen.height - 40), 100f, 20f), "Command line:");
+			GUI.Label(new Rect(10f, Screen.height - 40, 100f, 20f), "Command line:");
 			GUI.SetNextControlName("commandLine");
-			commandLineString = GUI.TextField(new Rect(100f, (float) checked(Screen.height - 40), 330f, 20f), commandLineString);
+			commandLineString = GUI.TextField(new Rect(100f, Screen.height - 40, 330f, 20f), commandLineString);
 			if (doFocus)
 			{
 				GUI.FocusControl("commandLine");
 				doFocus = false;
 			}
-			if (GUI.Button(new Rect(440f, (float) checked(Screen.height - 40), 70f, 20f), "Execute"))
+			if (GUI.Button(new Rect(440f, Screen.height - 40, 70f, 20f), "Execute"))
 			{
 				commandLineString = commandLineString.Trim();
 				commandLineVisible = false;
@@ -335,15 +310,15 @@ public class Dispatcher : MonoBehaviour, IEvaluationDomainProvider
 	{
 	}
 
-	protected EvaluationDomain _domain37;
+	protected EvaluationDomain _domain;
 
 	public EvaluationDomain GetEvaluationDomain()
 	{
-		if (this._domain37 == null)
+		if (_domain == null)
 		{
-			this._domain37 = new EvaluationDomain();
+			_domain = new EvaluationDomain();
 		}
-		return this._domain37;
+		return _domain;
 	}
 
 	public string[] GetImports()

@@ -6,21 +6,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string lhs, string rhs)
-		{
-			return lhs + rhs;
-		}
-
-		public static string op_Addition(string lhs, object rhs)
-		{
-			return lhs + Text(rhs);
-		}
-
-		public static string op_Addition(object lhs, string rhs)
-		{
-			return Text(lhs) + rhs;
-		}
-
 		public static object InvokeBinaryOperator(string operatorName, object lhs, object rhs)
 		{
 			if (operatorName == "op_Addition")
