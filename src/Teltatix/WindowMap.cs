@@ -126,21 +126,21 @@ public class WindowMap : MonoBehaviour
             currentRect = GUI.Window(ID, currentRect, WindowFunc, title);
 
             var addLeft = horzOffset;
-            var addRight = vertOffset;
+            var addTop = vertOffset;
 
             var activeRect =
-                new Rect(currentRect.x - addLeft, currentRect.y - addRight, currentRect.width + addLeft * 2,
-                    currentRect.height + addRight * 2);
+                new Rect(currentRect.x - addLeft, currentRect.y - addTop, currentRect.width + addLeft * 2,
+                    currentRect.height + addTop * 2);
 
             var mousePos = Event.current.mousePosition;
-            var mousePosInWindow = !activeRect.Contains(mousePos);
+            var mouseOutsideWindow = !activeRect.Contains(mousePos);
             if (!currentCam.receiveMouseEvents && CameraControl.lastWindowID != ID &&
                 CameraControl.lastWindowID != -99999)
-                mousePosInWindow = false;
+                mouseOutsideWindow = false;
 
-            currentCam.receiveMouseEvents = mousePosInWindow;
+            currentCam.receiveMouseEvents = mouseOutsideWindow;
 
-            if (!mousePosInWindow)
+            if (!mouseOutsideWindow)
                 CameraControl.lastWindowID = ID;
         }
     }
@@ -219,16 +219,16 @@ public class WindowMap : MonoBehaviour
     public void drawBlipPlayer(GameObject go, Texture aTexture)
     {
         Vector3 displayOrigin = centerObject.position;
-        Vector3 enemyPos = go.transform.position;
+        Vector3 playerPos = go.transform.position;
 
-        var distOrigin = Vector3.Distance(displayOrigin, enemyPos);
+        var distOrigin = Vector3.Distance(displayOrigin, playerPos);
 
-        var tmpX = displayOrigin.x - enemyPos.x;
-        var tmpZ = displayOrigin.z - enemyPos.z;
-        var degs = Mathf.Atan2(tmpX, tmpZ) * 57.29578f - 270 - centerObject.eulerAngles.y;
+        var tmpX = displayOrigin.x - playerPos.x;
+        var tmpZ = displayOrigin.z - playerPos.z;
+        var degs = Mathf.Atan2(tmpX, tmpZ) * Mathf.Rad2Deg - 270 - centerObject.eulerAngles.y;
 
-        var x = distOrigin * Mathf.Cos(degs * 0.017453292f);
-        var y = distOrigin * Mathf.Sin(degs * 0.017453292f);
+        var x = distOrigin * Mathf.Cos(degs * Mathf.Deg2Rad);
+        var y = distOrigin * Mathf.Sin(degs * Mathf.Deg2Rad);
 
         x *= mapScale;
         y *= mapScale;
@@ -254,10 +254,10 @@ public class WindowMap : MonoBehaviour
 
         var tmpX = displayOrigin.x - enemyPos.x;
         var tmpZ = displayOrigin.z - enemyPos.z;
-        var degs = Mathf.Atan2(tmpX, tmpZ) * 57.29578f - 270 - centerObject.eulerAngles.y;
+        var degs = Mathf.Atan2(tmpX, tmpZ) * Mathf.Rad2Deg - 270 - centerObject.eulerAngles.y;
 
-        var x = distOrigin * Mathf.Cos(degs * 0.017453292f);
-        var y = distOrigin * Mathf.Sin(degs * 0.017453292f);
+        var x = distOrigin * Mathf.Cos(degs * Mathf.Deg2Rad);
+        var y = distOrigin * Mathf.Sin(degs * Mathf.Deg2Rad);
 
         x *= mapScale;
         y *= mapScale;

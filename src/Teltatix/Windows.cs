@@ -123,21 +123,21 @@ public class Windows : MonoBehaviour
             currentRect = GUI.Window(ID, currentRect, WindowFunc, title);
 
             var addLeft = horzOffset;
-            var addRight = vertOffset;
+            var addTop = vertOffset;
 
             var activeRect =
-                new Rect(currentRect.x - addLeft, currentRect.y - addRight, currentRect.width + addLeft * 2,
-                    currentRect.height + addRight * 2);
+                new Rect(currentRect.x - addLeft, currentRect.y - addTop, currentRect.width + addLeft * 2,
+                    currentRect.height + addTop * 2);
 
             var mousePos = Event.current.mousePosition;
-            var mousePosInWindow = !activeRect.Contains(mousePos);
+            var mouseOutsideWindow = !activeRect.Contains(mousePos);
             if (!currentCam.receiveMouseEvents && CameraControl.lastWindowID != ID &&
                 CameraControl.lastWindowID != -99999)
-                mousePosInWindow = false;
+                mouseOutsideWindow = false;
 
-            currentCam.receiveMouseEvents = mousePosInWindow;
+            currentCam.receiveMouseEvents = mouseOutsideWindow;
 
-            if (!mousePosInWindow)
+            if (!mouseOutsideWindow)
                 CameraControl.lastWindowID = ID;
         }
     }

@@ -6,6 +6,10 @@ namespace UnityEngine
 {
 	public static class Mathf
 	{
+		public const float Rad2Deg = 57.29578f;
+
+		public const float Deg2Rad = 0.017453292f;
+
 		public static float Clamp(float value, float min, float max)
 		{
 			return value < min ? min : value > max ? max : value;
