@@ -24,20 +24,18 @@ public class Cursors : MonoBehaviour
 
 	public void Start()
 	{
-		Cursors cursors;
-		cursors = this;
-		cursors.SetCursorType(type);
+		SetCursorType(type);
 	}
 
 	public void SetCursorType(CursorType newType)
 	{
-		if (newType == CursorType.Handpoint && (bool) cursorHandpoint)
+		if (newType == CursorType.Handpoint && cursorHandpoint)
 		{
 			currentCursor = cursorHandpoint;
 			type = CursorType.Handpoint;
 			Screen.showCursor = false;
 		}
-		else if (newType == CursorType.Default && (bool) cursorPan && (bool) cursorArrow)
+		else if (newType == CursorType.Default && cursorPan && cursorArrow)
 		{
 			if (panModeActive)
 			{
@@ -67,7 +65,7 @@ public class Cursors : MonoBehaviour
 		Vector3 mousePosition;
 		Rect rect;
 		mousePosition = Input.mousePosition;
-		rect = new Rect(mousePosition.x, (float) Screen.height - mousePosition.y, (float) checked(currentCursor.width * 4), (float) checked(currentCursor.height * 4));
+		rect = new Rect(mousePosition.x, Screen.height - mousePosition.y, currentCursor.width * 4, currentCursor.height * 4);
 		if (!(mousePosition.x < 0) && !(mousePosition.y > Screen.height))
 		{
 			GUI.Label(rect, currentCursor);
