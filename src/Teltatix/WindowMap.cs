@@ -151,7 +151,7 @@ public class WindowMap : MonoBehaviour
         {
             if (closeButtonTexture)
             {
-                var cb = new Rect(new Rect(width - 17, 6, closeButtonTexture.width, closeButtonTexture.height));
+                var cb = new Rect(width - 17, 6, closeButtonTexture.width, closeButtonTexture.height);
                 GUI.DrawTexture(cb, closeButtonTexture);
                 if (Event.current.type == EventType.MouseDown && cb.Contains(Event.current.mousePosition))
                 {

@@ -148,7 +148,7 @@ public class Windows : MonoBehaviour
         {
             if (closeButtonTexture)
             {
-                var cb = new Rect(new Rect(width - 17, 6, closeButtonTexture.width, closeButtonTexture.height));
+                var cb = new Rect(width - 17, 6, closeButtonTexture.width, closeButtonTexture.height);
                 GUI.DrawTexture(cb, closeButtonTexture);
                 if (Event.current.type == EventType.MouseDown && cb.Contains(Event.current.mousePosition))
                 {

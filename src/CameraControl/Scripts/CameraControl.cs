@@ -93,7 +93,7 @@ public class CameraControl : MonoBehaviour {
   origFOV = camera.fieldOfView;
   origCullingMask = camera.cullingMask;
   
-  zoom.distance = System.Convert.ToSingle(Vector3.Distance(transform.position, target.position));
+  zoom.distance = Vector3.Distance(transform.position, target.position);
   Vector3 angles = transform.eulerAngles;
   x = angles.y;
   y = angles.x;
@@ -475,7 +475,7 @@ private void  DoWalking (){
   targetRotation = target.rotation;
   transform.LookAt(target.position);
   
-  zoom.distance = System.Convert.ToSingle(Vector3.Distance(transform.position, target.position));
+  zoom.distance = Vector3.Distance(transform.position, target.position);
   Vector3 angles = transform.eulerAngles;
   x = angles.y;
   y = angles.x;
