@@ -12,7 +12,7 @@ public enum CameraModes
 }
 
 [Serializable]
-public enum PerfromanceSettings
+public enum PerformanceSettings
 {
     Low,
     Medium,
