@@ -148,11 +148,11 @@ public class Objects : MonoBehaviour
 				Animation obj = (Animation)objectComponents[i];
 				if (obj.clip)
 				{
-					bool flag = obj[obj.clip.name].enabled;
+					bool wasEnabled = obj[obj.clip.name].enabled;
 					obj[obj.clip.name].enabled = true;
 					obj[obj.clip.name].time = 0.0f;
 					obj.Sample();
-					if (!flag) {
+					if (!wasEnabled) {
 						obj[obj.clip.name].enabled = false;
 					}
 				}
@@ -176,11 +176,11 @@ public class Objects : MonoBehaviour
 						obj.Sample();
 						obj[obj.clip.name].enabled = false;
 					}
-					bool flag = obj[obj.clip.name].enabled;
+					bool wasEnabled = obj[obj.clip.name].enabled;
 					obj[obj.clip.name].enabled = true;
 					obj[obj.clip.name].time = (frameNum / ((obj[obj.clip.name].length) * obj.clip.frameRate)) * obj[obj.clip.name].length;
 					obj.Sample();
-					if (!flag)
+					if (!wasEnabled)
 						obj[obj.clip.name].enabled = false;
 				}
 			}
